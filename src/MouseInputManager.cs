@@ -1,0 +1,17 @@
+using System;
+using Vectrosity;
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+using UnityEngine.Events;
+using System.Xml.Serialization;
+
+/// <summary>
+/// MainMenu is 0 and is the default state.
+/// </summary>
+public enum MenuState
+{
+	MainMenu, SecondMenu, Options, Credits, Quit
+}
+
+public enum PauseState { Main, Options, Credits, None}

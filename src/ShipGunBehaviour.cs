@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum ShipGunBehaviour { NONE, HIDE_WEAPON}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Holds a single material reference set in the inspector.
+/// </summary>
+public class ShipMaterial : MonoBehaviour
+{
+    public Material material;
+}

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum TournamentBuildTypeEnum { STANDART, TOURNAMENT}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using SharedRuntime;
+using System.Xml.Serialization;
+
+/// <summary>
+/// PRIMARY is 0 and is the default.
+/// </summary>
+public enum WeaponClassification {PRIMARY, SECONDARY, SHIPSPECIALWEAPON, ABILITY}

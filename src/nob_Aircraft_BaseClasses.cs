@@ -1,0 +1,17 @@
+using UnityEngine;
+
+
+/// <summary>
+/// FORWARD is the default launch type.
+/// </summary>
+public enum ProjectilLaunchType
+{
+	FORWARD,
+	DROPDOWN
+}
+
+public enum ProjectileFlyBehaviour
+{
+	FORWARD,
+	VERTICALLY,
+}
