@@ -1,10 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// The values are 0 and 2, with 1 left unnamed. Casting 1 gives no named member.
+/// Where the profile comes from: the server (0), a local file (1, no server request) or offline (2).
 /// </summary>
 public enum DatabaseMode
 {
     STANDART = 0,
+    LocalFile = 1,
     OFFLINE = 2
 }

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public static class TournamentBuildType
 {
-    public static TournamentBuildTypeEnum Type = TournamentBuildTypeEnum.Tournament;
+    public static TournamentBuildTypeEnum Type = TournamentBuildTypeEnum.TOURNAMENT;
 }
 
 public class InterfacePage : MonoBehaviour

@@ -1,5 +1,4 @@
 using CodeStage.AntiCheat.ObscuredTypes;
-using SharedRuntime;
 using System.Xml.Serialization;
 using UnityEngine;
 

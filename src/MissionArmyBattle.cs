@@ -1,6 +1,4 @@
-using Lidgren.Network;
 using UnityEngine;
-using Pathfinding;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,5 @@
 using System;
-using Lidgren.Network;
 using UnityEngine;
-using Pathfinding;
 using System.Collections;
 
 public class MissionSurvival : MissionBase

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SharedRuntime;
 
 using I2.Loc;
 

@@ -1,9 +1,7 @@
 using System;
-using Vectrosity;
 using UnityEngine;
 using Random = UnityEngine.Random;
 
-using UnityEngine.Events;
 using System.Xml.Serialization;
 
 /// <summary>

@@ -1,0 +1,6 @@
+/// <summary>
+/// An icon waiting to be loaded, handed to an IconHandler.
+/// </summary>
+public class IconToLoad
+{
+}

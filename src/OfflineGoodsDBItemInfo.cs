@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Price and product entry for one store platform.
+/// </summary>
+[Serializable]
+public class OfflineGoodsDBItemInfo
+{
+    public string product;
+    public int price;
+}
