@@ -9,6 +9,7 @@ public abstract class Scene
     {
         EngineLoop.Reset();
         Debug.Echo = false;
+        AdService.Reset();
     }
 
     protected static T Add<T>(string name = "Object", GameObject parent = null) where T : Component
