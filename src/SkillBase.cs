@@ -332,7 +332,7 @@ public class SkillBase : MonoBehaviour
 
     protected string GetLocalizedNewLevel()
     {
-        return "<color=grey>"+ ScriptLocalization.Get("NextLevel") + ":</color>";
+        return "<color=grey>"+ ScriptLocalization.Get("NextLevel") + "</color>";
     }
     #endregion HELPER METHODS
 }

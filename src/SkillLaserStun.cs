@@ -2,7 +2,7 @@ using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
-/// Chance is CriticalFactor times level, rounded up to a whole percent for display.
+/// Chance is CriticalFactor times level, rounded to a whole percent for display.
 /// </summary>
 public class SkillLaserStun : SkillBase
 {
@@ -11,9 +11,8 @@ public class SkillLaserStun : SkillBase
     string GetLocalizationBylevel(int level) 
     {
         string result = Description;
-        // Ceil hides float error. Example: 0.1 at level 3 gives 30.000002, shown as 31, so the
-        // text can read one percent high.
-        result += " <color=yellow>" + Mathf.Ceil(GetChance(level) * 100f).ToString() + "%</color>";
+        // RoundToInt hides float error. Example: 0.1 at level 3 gives 30.000002, shown as 30.
+        result += " <color=yellow>" + Mathf.RoundToInt(GetChance(level) * 100f).ToString() + "%</color>";
         return result;
     }
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
-/// Chance is Factor times level, shown rounded up to a whole percent.
+/// Chance is Factor times level, shown rounded to a whole percent.
 /// </summary>
 public class SkillMissileReplace : SkillBase
 {
@@ -11,8 +11,8 @@ public class SkillMissileReplace : SkillBase
     string GetLocalizationBylevel(int level) 
     {
         string result = Description;
-        // Example: 0.1 at level 2 gives 0.2, times 100 is 20, and Ceil keeps 20%.
-        result += " <color=yellow>" + Mathf.Ceil(GetChance(level) * 100f).ToString() + "%</color>";
+        // Example: 0.1 at level 2 gives 0.2, times 100 is 20, and RoundToInt keeps 20%.
+        result += " <color=yellow>" + Mathf.RoundToInt(GetChance(level) * 100f).ToString() + "%</color>";
         return result;
     }
 
