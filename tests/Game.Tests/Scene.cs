@@ -19,6 +19,46 @@ public abstract class Scene
         return go.AddComponent<T>();
     }
 
+    /// <summary>A vehicle with a pilot of the team, a target seen through a view of the owner.</summary>
+    protected static VehShip AddVehicle(string name, int team, int owner, Vector3 at)
+    {
+        VehShip v = Add<VehShip>(name);
+        v.transform.position = at;
+        v.Pilot = v.gameObject.AddComponent<BB_Player>();
+        v.Pilot._team = team;
+        v.gameObject.AddComponent<Targetable>();
+        v.gameObject.AddComponent<PhotonView>().ownerId = owner;
+        return v;
+    }
+
+    /// <summary>A battle's main camera, GUI helper and game mode, with the player (team 1, owner 1) at the origin.</summary>
+    protected static VehShip AddPlayer()
+    {
+        Add<Camera>("Camera").tag = "MainCamera";
+        Add<BB_GUI>();
+        Add<GameMode>();
+        VehShip player = AddVehicle("Player", 1, 1, Vector3.zero);
+        player._isGlobalPlayer = true;
+        GameMode.instance.GlobalPlayer = player.Pilot;
+        return player;
+    }
+
+    /// <summary>A mothership tagged as such, with its landing way at these points (the last one the deck).</summary>
+    protected static Mothership AddMothership(Vector3 at, params Vector3[] way)
+    {
+        Mothership ship = Add<Mothership>("Skat");
+        ship.tag = "Mothership";
+        ship._mothershipName = "Skat";
+        ship.transform.position = at;
+        foreach (Vector3 point in way)
+        {
+            Transform t = Add<Transform>("Point", ship.gameObject);
+            t.position = point;
+            ship.LandingWay.Add(t);
+        }
+        return ship;
+    }
+
     protected static void Step(int frames = 1, float deltaTime = 0.1f)
     {
         for (int i = 0; i < frames; i++) EngineLoop.Step(deltaTime);

@@ -1,0 +1,150 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// A flyable vehicle: it moves along its heading at its speed, locks targets, and lands on a
+/// mothership.
+/// </summary>
+public class VehShip : MonoBehaviour
+{
+    [Header("Aim points")]
+    public GameObject Frontal;
+    public Transform SpecFrontal;
+
+    public BB_Player Pilot;
+    public MonoBehaviour _ship;
+    public bool _isGlobalPlayer;
+    public bool _isDead;
+    public bool _canDrawHud = true;
+    public List<VehicelTargetibles> VehicleTargets = new List<VehicelTargetibles>();
+
+    [Header("Control")]
+    public float _controlOrientX;
+    /// <summary>
+    /// Throttle and afterburner, each from 0 to 1.
+    /// </summary>
+    public float _forwardSpeed;
+    public float _forsageSpeed;
+    public float _forwardSpeedMax = 20f;
+    public float _forsageSpeedMax = 20f;
+
+    [Header("Landing")]
+    public float _landingSpeedOptimal = 10f;
+
+    private Transform _landingPoint;
+    private bool _landingProcess;
+    private bool _landingComplete;
+    private bool _landingBlock;
+
+    void Update()
+    {
+        if (_landingProcess)
+        {
+            UpdateLanding();
+            return;
+        }
+
+        transform.position = transform.position + transform.forward * GetSpeed() * Time.deltaTime;
+    }
+
+    public float GetSpeed()
+    {
+        return _forwardSpeed * _forwardSpeedMax + _forsageSpeed * _forsageSpeedMax;
+    }
+
+    public float GetLandingSpeedOptimal()
+    {
+        return _landingSpeedOptimal;
+    }
+
+    public bool Vehicle_GetDeathStatus()
+    {
+        return _isDead;
+    }
+
+    /// <summary>
+    /// Whether other players' HUDs may mark this vehicle.
+    /// </summary>
+    public bool CanDrawHud()
+    {
+        return _canDrawHud;
+    }
+
+    /// <summary>
+    /// Takes the mothership's deck: at once onto the landing point when instant, else by an approach
+    /// flown straight to it at the optimal landing speed.
+    /// </summary>
+    public void FastLandingToMothership(Mothership ship, Transform landingPoint, bool instant)
+    {
+        _landingPoint = landingPoint;
+        _landingProcess = true;
+        _landingComplete = false;
+        ship.SetParkingShip(this);
+        if (instant)
+        {
+            Park();
+        }
+    }
+
+    private void UpdateLanding()
+    {
+        if (!_landingComplete)
+        {
+            transform.position = Vector3.MoveTowards(transform.position, _landingPoint.position, _landingSpeedOptimal * Time.deltaTime);
+            if (transform.position == _landingPoint.position)
+            {
+                Park();
+            }
+            return;
+        }
+
+        // Parked: the vehicle stays on the deck as the mothership flies.
+        transform.position = _landingPoint.position;
+        transform.rotation = _landingPoint.rotation;
+    }
+
+    private void Park()
+    {
+        _landingComplete = true;
+        _forwardSpeed = 0f;
+        _forsageSpeed = 0f;
+        transform.position = _landingPoint.position;
+        transform.rotation = _landingPoint.rotation;
+    }
+
+    public bool GetLandingProcess()
+    {
+        return _landingProcess;
+    }
+
+    public bool GetLandingComplete()
+    {
+        return _landingComplete;
+    }
+
+    public bool GetLandinBlock()
+    {
+        return _landingBlock;
+    }
+
+    /// <summary>
+    /// Credits a kill made offline: each of the reward's currencies grows by the reward's level, and
+    /// the kill is counted.
+    /// </summary>
+    public void OfflineKill(KillReward reward, string weaponName)
+    {
+        CurrencyBehaviour currency = FindObjectOfType<CurrencyBehaviour>();
+        if (currency != null)
+        {
+            foreach (CurrencyType type in reward.GetRewardCosts())
+            {
+                currency.AddCurrency(type, reward._level);
+            }
+        }
+
+        if (StatisticTracker.Instance != null)
+        {
+            StatisticTracker.Instance.AddStatisticValue(StatisticTracker.KILL_STAT);
+        }
+    }
+}
