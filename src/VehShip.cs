@@ -12,7 +12,7 @@ public class VehShip : MonoBehaviour
     public Transform SpecFrontal;
 
     public BB_Player Pilot;
-    public MonoBehaviour _ship;
+    public Ship _ship;
     public bool _isGlobalPlayer;
     public bool _isDead;
     public bool _canDrawHud = true;
@@ -20,6 +20,8 @@ public class VehShip : MonoBehaviour
 
     [Header("Control")]
     public float _controlOrientX;
+    public float _controlOrientY;
+    public bool _controlFirePrimary;
     /// <summary>
     /// Throttle and afterburner, each from 0 to 1.
     /// </summary>
@@ -27,6 +29,14 @@ public class VehShip : MonoBehaviour
     public float _forsageSpeed;
     public float _forwardSpeedMax = 20f;
     public float _forsageSpeedMax = 20f;
+
+    [Header("Weapons")]
+    public List<VehicleWeapon> PrimaryWeapons = new List<VehicleWeapon>();
+    /// <summary>
+    /// Reload time of the ship's special weapon, in seconds, and its charges left.
+    /// </summary>
+    public float _shipAbilityDelay = 1f;
+    public int _shipAbilityCnt;
 
     [Header("Landing")]
     public float _landingSpeedOptimal = 10f;
@@ -60,6 +70,31 @@ public class VehShip : MonoBehaviour
     public bool Vehicle_GetDeathStatus()
     {
         return _isDead;
+    }
+
+    public List<VehicleWeapon> GetPrimaryWeapons()
+    {
+        return PrimaryWeapons;
+    }
+
+    /// <summary>
+    /// The primary weapons fire from these points, in turn.
+    /// </summary>
+    public void OverridePrimaryWeaponFirePosition(List<Transform> firePoints)
+    {
+        if (firePoints.Count == 0)
+        {
+            return;
+        }
+        for (int i = 0; i < PrimaryWeapons.Count; i++)
+        {
+            PrimaryWeapons[i].FirePosition = firePoints[i % firePoints.Count];
+        }
+    }
+
+    public int GetShipAbilityCnt()
+    {
+        return _shipAbilityCnt;
     }
 
     /// <summary>

@@ -29,6 +29,8 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
+        /// <summary>Seconds; set by the host.</summary>
+        public float length;
     }
 
     public class Shader : Object

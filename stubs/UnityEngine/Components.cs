@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine (not Unity): renderers, animator, light and physics components that
+// Stand-in of the Unity engine (not Unity): renderers, animator, light, audio and physics components that
 // only store what is set on them.
 using System.Collections.Generic;
 
@@ -45,6 +45,18 @@ namespace UnityEngine
     public class Light : Behaviour
     {
         public float intensity = 1f;
+    }
+
+    /// <summary>Keeps its clip and settings; Play only marks it playing.</summary>
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1f;
+        public float pitch = 1f;
+        public bool loop;
+        public bool isPlaying { get; private set; }
+
+        public void Play() { isPlaying = true; }
     }
 
     public class Rigidbody : Component
