@@ -12,4 +12,12 @@ public class InputHandler : MonoBehaviour
     {
         get { return new Vector2(Input.GetAxis("Mouse X"), Input.GetAxis("Mouse Y")); }
     }
+
+    /// <summary>
+    /// From -1 (slow down) to 1 (speed up).
+    /// </summary>
+    public float Throttle
+    {
+        get { return Input.GetAxis("Vertical"); }
+    }
 }

@@ -40,14 +40,38 @@ public class VehShip : MonoBehaviour
 
     [Header("Landing")]
     public float _landingSpeedOptimal = 10f;
+    /// <summary>
+    /// After take-off landing is blocked: for this time while the time block is on, else until
+    /// unlocked.
+    /// </summary>
+    public float _landingBlockTime = 10f;
 
+    private InputHandler _input;
+    private Mothership _mothership;
     private Transform _landingPoint;
     private bool _landingProcess;
     private bool _landingComplete;
     private bool _landingBlock;
+    private bool _landingTimeBlock = true;
+    private float _landingBlockEnd;
+
+    void Start()
+    {
+        _input = FindObjectOfType<InputHandler>();
+    }
 
     void Update()
     {
+        if (_isGlobalPlayer && _input != null)
+        {
+            Throttle(_input.Throttle);
+        }
+
+        if (_landingBlock && _landingTimeBlock && Time.time >= _landingBlockEnd)
+        {
+            _landingBlock = false;
+        }
+
         if (_landingProcess)
         {
             UpdateLanding();
@@ -55,6 +79,38 @@ public class VehShip : MonoBehaviour
         }
 
         transform.position = transform.position + transform.forward * GetSpeed() * Time.deltaTime;
+    }
+
+    /// <summary>
+    /// The throttle speeds the vehicle up or down, one full throttle a second; opened on the deck it
+    /// takes off.
+    /// </summary>
+    private void Throttle(float throttle)
+    {
+        if (throttle > 0f && _landingComplete)
+        {
+            TakeOff();
+        }
+        _forwardSpeed = Mathf.Clamp01(_forwardSpeed + throttle * Time.deltaTime);
+    }
+
+    private void TakeOff()
+    {
+        _landingProcess = false;
+        _landingComplete = false;
+        _mothership.SetParkingShip(null);
+        _landingBlock = true;
+        _landingBlockEnd = Time.time + _landingBlockTime;
+    }
+
+    public void SetLandingTimeBlock(bool block)
+    {
+        _landingTimeBlock = block;
+    }
+
+    public void UnlockLandingBlock()
+    {
+        _landingBlock = false;
     }
 
     public float GetSpeed()
@@ -111,6 +167,7 @@ public class VehShip : MonoBehaviour
     /// </summary>
     public void FastLandingToMothership(Mothership ship, Transform landingPoint, bool instant)
     {
+        _mothership = ship;
         _landingPoint = landingPoint;
         _landingProcess = true;
         _landingComplete = false;

@@ -1,5 +1,5 @@
 // Plain local stand-in of the Photon networking client (not Photon): one client, players known by
-// id, views that name their owner.
+// id, views that name their owner, and whether the client is in a room.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -7,6 +7,13 @@ using UnityEngine;
 public class PhotonView : MonoBehaviour
 {
     public int ownerId;
+}
+
+public static class PhotonNetwork
+{
+    public static bool inRoom;
+
+    public static void LeaveRoom() { inRoom = false; }
 }
 
 public static class Extensions

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The loadout the player takes from the menu into battle.
+/// </summary>
+public class BB_LodoutData : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A warship driven by the computer.
+/// </summary>
+public class BoatAritifitialInteligence : AritifitialInteligence
+{
+}
