@@ -1,15 +1,39 @@
 using System;
 using System.Threading;
+using GameServer;
 using UnityEngine;
 
 /// <summary>Does the engine's part for a test: a fresh stand-in, objects built as a scene would hold them, frames.</summary>
-public abstract class Scene
+public abstract class Scene : IDisposable
 {
+    protected PhpServer Server;
+
     protected Scene()
     {
         EngineLoop.Reset();
         Debug.Echo = false;
         AdService.Reset();
+    }
+
+    public void Dispose() { if (Server != null) Server.Dispose(); }
+
+    /// <summary>Starts the game server stand-in and points the backend client at it: PhpVersionTest (with
+    /// BB_PlayerInfo), SocialNetwork signing in "vk1" and BB_Customizer; Start runs on the first Step.</summary>
+    protected PhpVersionTest StartBackend(string key = "key")
+    {
+        Server = new PhpServer(key);
+        Server.Start();
+        PhpVersionTest.SecureProtocol = PhpVersionTest.Protocol = "http://";
+        PhpVersionTest.baseUrl = Server.BaseUrl;
+        GlobalSettings.DatabaseMode = DatabaseMode.STANDART;
+        SocialSignIn.SignInService.UserId = "1";
+        Kostyl.profile_from_json = null;
+        PhpVersionTest php = Add<PhpVersionTest>("Php");
+        php.hashKey = key;
+        php.gameObject.AddComponent<BB_PlayerInfo>();
+        Add<SocialNetwork>();
+        Add<BB_Customizer>();
+        return php;
     }
 
     protected static T Add<T>(string name = "Object", GameObject parent = null) where T : Component
