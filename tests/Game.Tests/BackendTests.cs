@@ -36,11 +36,8 @@ public class BackendTests : Scene
         php.SetSMX("eq1");
         php.CreateFleet("Wing");
         php.FindPlayer("Ace");
-        StepUntil(() => Logged("Fleet: Wing") && php.FindResponce != "" && (string)p["smx"] == "eq1");
-        Assert.Equal(5600, p["money"]);
-        Assert.Equal(25, p["gold"]);
-        Assert.Equal(3, p["item_rkit"]);
-        Assert.Equal(1, p["premium"]);
+        StepUntil(() => Logged("Fleet: Wing") && php.FindResponce != "" && (string)p["smx"] == "eq1" && (int)p["money"] == 5600
+            && (int)p["gold"] == 25 && (int)p["item_rkit"] == 3 && (int)p["premium"] == 1);
         Assert.Contains("Ace", php.FindResponce);
 
         php.GetLeads();

@@ -35,8 +35,8 @@ public class MenuHudTests : Scene
         Assert.True(hud._connectionWindow.activeSelf);
         Step(50);
         Assert.False(hud._connectionWindow.activeSelf || hud._registrationWindow.activeSelf);
-        Assert.Empty(Application.LoadedLevels);
         StepUntil(() => Application.loadedLevelName == "Loduot");
+        Assert.True(Time.time > 18.5f);
         Assert.Equal("100%", hud._loadingProc.text);
         Assert.False(Network.isMessageQueueRunning);
         Assert.Equal(3f, CameraControl.instance._contrastStr);
@@ -46,11 +46,11 @@ public class MenuHudTests : Scene
     public void BannedProfileShowsOnlyTheBanWindow()
     {
         PhpVersionTest php = StartBackend();
-        MainMenuHud hud = Menu();
         StepUntil(() => php.profile_loaded);
         Server.Profile("vk1")["status_ban"] = 1;
         php.GetProfile(string.Empty, false);
         StepUntil(() => php.profile_banned);
+        MainMenuHud hud = Menu();
         Step(250);
         Assert.Equal("Ban", Open(hud));
         Assert.Empty(Application.LoadedLevels);

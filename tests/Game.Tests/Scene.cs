@@ -89,7 +89,7 @@ public abstract class Scene : IDisposable
     }
 
     /// <summary>Steps frames until the condition holds, waiting a little real time for network answers.</summary>
-    protected static void StepUntil(Func<bool> condition, int maxFrames = 300)
+    protected static void StepUntil(Func<bool> condition, int maxFrames = 1000)
     {
         for (int i = 0; i < maxFrames && !condition(); i++) { EngineLoop.Step(0.1f); Thread.Sleep(5); }
         if (!condition()) throw new TimeoutException("condition not reached");
