@@ -1,5 +1,5 @@
 // Plain local stand-in of the Photon networking client (not Photon): one client, players known by
-// id, views that name their owner, and whether the client is in a room.
+// id, views that name their owner, and the one room the client creates or is in, kept in memory.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -7,13 +7,6 @@ using UnityEngine;
 public class PhotonView : MonoBehaviour
 {
     public int ownerId;
-}
-
-public static class PhotonNetwork
-{
-    public static bool inRoom;
-
-    public static void LeaveRoom() { inRoom = false; }
 }
 
 public static class Extensions
@@ -48,4 +41,51 @@ public class PhotonStream
 
 public class PhotonMessageInfo
 {
+}
+
+public class TypedLobby
+{
+    public static readonly TypedLobby Default = new TypedLobby();
+}
+
+public class RoomOptions
+{
+    public Hashtable customRoomProperties = new Hashtable();
+}
+
+public class Room
+{
+    public readonly string name;
+    public readonly Hashtable customProperties;
+    public readonly List<PhotonPlayer> players = new List<PhotonPlayer>();
+
+    public Room(string name, Hashtable customProperties)
+    {
+        this.name = name;
+        this.customProperties = customProperties;
+    }
+
+    public int playerCount { get { return players.Count; } }
+}
+
+public static class PhotonNetwork
+{
+    public static bool inRoom;
+
+    /// <summary>The room the client created, or null.</summary>
+    public static Room room { get; private set; }
+
+    public static PhotonPlayer[] playerList { get { return room == null ? new PhotonPlayer[0] : room.players.ToArray(); } }
+
+    /// <summary>Creates the room and joins it as its first player (id 1); false while already in a room.</summary>
+    public static bool CreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby)
+    {
+        if (inRoom) return false;
+        inRoom = true;
+        room = new Room(roomName, roomOptions.customRoomProperties);
+        room.players.Add(new PhotonPlayer(1));
+        return true;
+    }
+
+    public static void LeaveRoom() { inRoom = false; room = null; }
 }
