@@ -10,4 +10,9 @@ public static class Utilities
         bBPhotonGame game = Object.FindObjectOfType<bBPhotonGame>();
         return game != null ? game._roundType : default(RoundType);
     }
+
+    public static bool IsinternetEnabled()
+    {
+        return Application.internetReachability != NetworkReachability.NotReachable;
+    }
 }

@@ -30,7 +30,8 @@ namespace UnityEngine
             Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0;
             Input.Reset(); PlayerPrefs.DeleteAll(); GUI.Reset(); Debug.Lines.Clear(); Application.Reset();
             Screen.width = 1024; Screen.height = 768;
-            QualitySettings.SetQualityLevel(0); AudioListener.volume = 1f;
+            QualitySettings.SetQualityLevel(0); AudioListener.volume = 1f; Analytics.Analytics.Events.Clear();
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         }
 
         /// <summary>Runs one frame: Start, FixedUpdate, Update, coroutines, invokes, OnGUI, destroys, level load.</summary>

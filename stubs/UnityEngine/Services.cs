@@ -41,6 +41,8 @@ namespace UnityEngine
         public static string loadedLevelName { get; internal set; } = string.Empty;
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
+        /// <summary>Reachable unless a host or test says otherwise.</summary>
+        public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         /// <summary>Every level loaded, in order; whether Quit was called; every URL opened.</summary>
         public static readonly List<string> LoadedLevels = new List<string>();
         public static bool QuitCalled { get; private set; }
@@ -54,6 +56,8 @@ namespace UnityEngine
 
         internal static void Reset() { loadedLevelName = string.Empty; LoadedLevels.Clear(); QuitCalled = false; OpenedUrls.Clear(); }
     }
+
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
     public static class Network
     {
