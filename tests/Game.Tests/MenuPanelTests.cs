@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using I2.Loc;
 using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.Analytics;
 using UnityEngine.UI;
 using Xunit;
 
@@ -182,5 +184,73 @@ public class MenuPanelTests : Scene
         go.GetComponent<bl_AllOptions>().LoadAndApply();
         Assert.Equal(3, QualitySettings.GetQualityLevel());
         Assert.Empty(Debug.Lines);
+    }
+
+    static MainMenuUIGetGoldFromAdsPanel GoldPanel(out MainMenuUiMessageBox box, out CurrencyBehaviour currency)
+    {
+        box = Add<MainMenuUiMessageBox>("MessageBox");
+        box.Box = new GameObject("Box");
+        box.Title = Control<Text>("Title");
+        box.Message = Control<Text>("Message");
+        currency = Add<CurrencyBehaviour>("Currency");
+        Add<AdsMediationBehaviour>("Ads");
+        Add<AnalyticsBehaviour>("Analytics");
+        MainMenuUIGetGoldFromAdsPanel panel = Add<MainMenuUIGetGoldFromAdsPanel>("GoldPanel");
+        panel._timeDelayMax = 3;
+        Step();
+        return panel;
+    }
+
+    [Fact]
+    public void GoldForAWatchedAdThenACooldown()
+    {
+        MainMenuUiMessageBox box;
+        CurrencyBehaviour currency;
+        MainMenuUIGetGoldFromAdsPanel panel = GoldPanel(out box, out currency);
+
+        panel.GetGold();
+        Assert.Equal(new[] { "rewardedVideo" }, AdService.Shown);
+        Assert.Equal("Reward", box.Title.text);
+        Assert.Contains("You got <color=orange><size=40>2</size></color> gold coins", box.Message.text);
+        Assert.Equal(2, (int)currency.GetCurency(CurrencyType.HARD).Value);
+        Assert.Equal("Show Ads", Analytics.Events[0].Key);
+        Assert.Equal(Application.loadedLevelName, Analytics.Events[0].Value["By Golds"]);
+
+        Assert.True(panel.IsTimer());
+        Assert.Equal(3, panel.GetDelayTime());
+        Step(1, 1f);
+        Assert.Equal(2, panel.GetDelayTime());
+        Assert.Equal(1f / 3, panel.GetDelayTimeProcent(), 4);
+        panel.GetGold();
+        Assert.Single(AdService.Shown);
+        Step(2, 1f);
+        Assert.False(panel.IsTimer());
+        panel.GetGold();
+        Assert.Equal(4, (int)currency.GetCurency(CurrencyType.HARD).Value);
+    }
+
+    [Fact]
+    public void NoAdReadyWarnsAndAnOwnCallbackTakesTheResult()
+    {
+        MainMenuUiMessageBox box;
+        CurrencyBehaviour currency;
+        MainMenuUIGetGoldFromAdsPanel panel = GoldPanel(out box, out currency);
+        panel._useTimer = false;
+
+        AdService.Ready = false;
+        panel.GetGold();
+        Assert.Equal("Warning", box.Title.text);
+        Assert.Equal("Please try this feature later", box.Message.text);
+        Application.internetReachability = NetworkReachability.NotReachable;
+        panel.GetGold();
+        Assert.Equal("Please switch on internet for unlock this feature", box.Message.text);
+        Assert.Equal(0, (int)currency.GetCurency(CurrencyType.HARD).Value);
+        Assert.Empty(Analytics.Events);
+
+        AdService.Ready = true;
+        ShowResult result = ShowResult.Failed;
+        panel.GetGoldWithCallback(r => result = r);
+        Assert.Equal(ShowResult.Finished, result);
+        Assert.Equal(0, (int)currency.GetCurency(CurrencyType.HARD).Value);
     }
 }
