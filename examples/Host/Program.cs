@@ -25,6 +25,7 @@ public static class Program
             new GameObject("Customizer").AddComponent<BB_Customizer>();
             new GameObject("Main Camera").AddComponent<CameraControl>();
             new GameObject("GUI").AddComponent<BB_GUI>();
+            new GameObject("SkillSystem").AddComponent<SkillSystem>();
 
             MainMenuHud hud = new GameObject("MainMenuHud").AddComponent<MainMenuHud>();
             hud._connectionWindow = new GameObject("ConnectionWindow");
