@@ -18,13 +18,11 @@ public class PhotonPlayer
 {
     static readonly Dictionary<int, PhotonPlayer> _players = new Dictionary<int, PhotonPlayer>();
 
-    public readonly int ID;
     public readonly Hashtable customProperties = new Hashtable();
 
     /// <summary>A player of the room; a later player with the same id takes its place.</summary>
     public PhotonPlayer(int id)
     {
-        ID = id;
         _players[id] = this;
     }
 
@@ -64,8 +62,6 @@ public class Room
         this.name = name;
         this.customProperties = customProperties;
     }
-
-    public int playerCount { get { return players.Count; } }
 }
 
 public static class PhotonNetwork

@@ -60,7 +60,7 @@ namespace UnityEngine
         {
             get
             {
-                foreach (Camera c in EngineLoop.FindAll<Camera>()) if (c.enabled && c.CompareTag("MainCamera")) return c;
+                foreach (Camera c in EngineLoop.FindAll<Camera>()) if (c.enabled && c.tag == "MainCamera") return c;
                 return null;
             }
         }

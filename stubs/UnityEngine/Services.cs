@@ -40,7 +40,6 @@ namespace UnityEngine
     {
         public static string loadedLevelName { get; internal set; } = string.Empty;
         public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
         /// <summary>Reachable unless a host or test says otherwise.</summary>
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         /// <summary>Every level loaded, in order; whether Quit was called; every URL opened.</summary>
@@ -71,8 +70,6 @@ namespace UnityEngine
         public static bool Echo = true;
 
         public static void Log(object message) { Write(message == null ? "Null" : message.ToString()); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Write("Warning: " + message); }
         public static void LogError(object message) { Write("Error: " + message); }
         public static void LogException(Exception exception) { Write("Exception: " + exception); }
 
@@ -91,13 +88,11 @@ namespace UnityEngine
         public static bool HasKey(string key) { return _values.ContainsKey(key); }
         public static void DeleteKey(string key) { _values.Remove(key); }
         public static void DeleteAll() { _values.Clear(); }
-        public static void Save() { }
         public static void SetInt(string key, int value) { _values[key] = value; }
         public static void SetFloat(string key, float value) { _values[key] = value; }
         public static void SetString(string key, string value) { _values[key] = value; }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return _values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
         public static float GetFloat(string key, float defaultValue) { return _values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
         public static string GetString(string key) { return GetString(key, string.Empty); }
         public static string GetString(string key, string defaultValue) { return _values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }

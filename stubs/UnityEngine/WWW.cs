@@ -20,11 +20,9 @@ namespace UnityEngine
 
         public WWW(string url, WWWForm form)
         {
-            this.url = url;
             _request = Send(url, form);
         }
 
-        public string url { get; private set; }
         public string text { get; private set; }
         public string error { get; private set; }
         public bool isDone { get { return _request.IsCompleted; } }
