@@ -9,6 +9,17 @@ public class bBPhotonGame : MonoBehaviour
     public string _menuLevel = "MainMenu";
 
     /// <summary>
+    /// In a room the round type is the mode its match was created with.
+    /// </summary>
+    void Awake()
+    {
+        if (PhotonNetwork.room != null)
+        {
+            _roundType = (RoundType)(int)PhotonNetwork.room.customProperties["mode"];
+        }
+    }
+
+    /// <summary>
     /// Leaves the room and goes back to the menu.
     /// </summary>
     public void EndGame()

@@ -10,7 +10,6 @@ public class MenuPanelTests : Scene
 {
     public MenuPanelTests()
     {
-        PhotonNetwork.LeaveRoom();
         LocalizationManager.CurrentLanguage = "English";
     }
 
@@ -138,6 +137,8 @@ public class MenuPanelTests : Scene
         Assert.True(loading.LoadingBox.activeSelf);
         Step();
         Assert.Equal("Islands", Application.loadedLevelName);
+        Add<bBPhotonGame>();
+        Assert.Equal(RoundType.BB_DEATHMATCH, Utilities.GetRounType());
         create.ReturnBack();
         Assert.Equal(MainMenuUiState.UserInterfaceState.Multiplayer, state.UiState);
     }

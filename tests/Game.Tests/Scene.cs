@@ -13,6 +13,7 @@ public abstract class Scene : IDisposable
         EngineLoop.Reset();
         Debug.Echo = false;
         AdService.Reset();
+        PhotonNetwork.LeaveRoom();
     }
 
     public void Dispose() { if (Server != null) Server.Dispose(); }
