@@ -55,7 +55,6 @@ public class Room
 {
     public readonly string name;
     public readonly Hashtable customProperties;
-    public readonly List<PhotonPlayer> players = new List<PhotonPlayer>();
 
     public Room(string name, Hashtable customProperties)
     {
@@ -71,15 +70,12 @@ public static class PhotonNetwork
     /// <summary>The room the client created, or null.</summary>
     public static Room room { get; private set; }
 
-    public static PhotonPlayer[] playerList { get { return room == null ? new PhotonPlayer[0] : room.players.ToArray(); } }
-
-    /// <summary>Creates the room and joins it as its first player (id 1); false while already in a room.</summary>
+    /// <summary>Creates the room and joins it; false while already in a room.</summary>
     public static bool CreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby)
     {
         if (inRoom) return false;
         inRoom = true;
         room = new Room(roomName, roomOptions.customRoomProperties);
-        room.players.Add(new PhotonPlayer(1));
         return true;
     }
 

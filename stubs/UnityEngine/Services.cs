@@ -56,7 +56,7 @@ namespace UnityEngine
         internal static void Reset() { loadedLevelName = string.Empty; LoadedLevels.Clear(); QuitCalled = false; OpenedUrls.Clear(); }
     }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Network
     {

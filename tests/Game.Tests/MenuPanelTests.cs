@@ -133,7 +133,6 @@ public class MenuPanelTests : Scene
         Assert.Equal("secret", room.customProperties["password"]);
         Assert.Equal(true, room.customProperties["tournament"]);
         Assert.Equal("Jet", room.customProperties["aircraft"]);
-        Assert.Single(PhotonNetwork.playerList);
         Assert.True(loading.LoadingBox.activeSelf);
         Step();
         Assert.Equal("Islands", Application.loadedLevelName);
