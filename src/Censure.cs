@@ -105,7 +105,7 @@ public class Censure
     {
         // Lowercases and splits on whitespace and punctuation, so a word broken up by symbols
         // becomes several pieces.
-        var words = (text ?? string.Empty).ToLower().Split(_splitters, StringSplitOptions.RemoveEmptyEntries);
+        var words = (text ?? string.Empty).ToLower().Replace('ё', 'е').Split(_splitters, StringSplitOptions.RemoveEmptyEntries);
         var converted = new List<string>();
         for (var i = 0; i < words.Length; i++) words[i] = ConvertWord(words[i]);
 
@@ -118,7 +118,7 @@ public class Censure
             // after word i. With n words there are up to 2^(n-1) layouts, so cost doubles per
             // word.
             var spaces = new bool[words.Length - 1];
-            while (!AddOne(ref spaces))
+            do
             {
                 var word = new StringBuilder();
                 word.Append(words[0]);
@@ -137,7 +137,7 @@ public class Censure
                 var wordx = ConvertWord(word.ToString());
                 if (wordx.Length > 2)
                     converted.Add(wordx);
-            }
+            } while (!AddOne(ref spaces));
         }
         return IsMatches(converted);
     }

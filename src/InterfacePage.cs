@@ -36,7 +36,8 @@ public class InterfacePage : MonoBehaviour
 
     public void SelectItem(UiLanguageItem item)
     {
-        // Selection marks are refreshed only in Start, so the highlight is not moved here.
         LocalizationManager.CurrentLanguage = item._language;
+        foreach (var languageItem in _languageItems)
+            languageItem.MarkSelection(languageItem == item);
     }
 }

@@ -12,7 +12,7 @@ public class SkillGainTowerFirepower : SkillBase
     string GetLocalizationBylevel(int level) 
     {
         string result = Description;
-        result += " <color=yellow>" + (GetProcentByLevel(level) * 100f).ToString() + "</color>%";
+        result += " <color=yellow>" + Mathf.RoundToInt(GetProcentByLevel(level) * 100f).ToString() + "</color>%";
         return result;
     }
 

@@ -11,7 +11,7 @@ public class SkillGainTowerGold : SkillBase
     string GetLocalizationBylevel(int level) 
     {
         string result = Description;
-        result += " <color=yellow>" + (GetProcentByLevel(level) * 100f).ToString() + "</color>%";
+        result += " <color=yellow>" + Mathf.RoundToInt(GetProcentByLevel(level) * 100f).ToString() + "</color>%";
         return result;
     }
 

@@ -210,6 +210,7 @@ public class SkillUIBehaviour : MonoBehaviour {
 
     public void OpenGetSkillPoints()
     {
+        BE.UISkillPointsGet.Show();
     }
 
 

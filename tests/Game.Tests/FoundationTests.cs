@@ -80,6 +80,9 @@ public class FoundationTests : Scene
     [InlineData("ты КОЗЕЛ", true)]
     [InlineData("you c r-a p", true)]
     [InlineData("pooooooop", true)]
+    [InlineData("Ну ты и козёл", true)]
+    [InlineData("c.r.a.p", true)]
+    [InlineData("id iot", true)]
     public void CensureFindsEachPatternForm(string text, bool listed)
     {
         Assert.Equal(listed, Censure.IsMatches(text));

@@ -163,6 +163,8 @@ public class MenuPanelTests : Scene
 
         items["Russian"].OnClick();
         Assert.Equal("Russian", LocalizationManager.CurrentLanguage);
+        Assert.True(items["Russian"]._selection.activeSelf);
+        Assert.False(items["English"]._selection.activeSelf);
         Assert.Equal("Награда", ScriptLocalization.Get("REWARD"));
         Assert.Equal("Океан", new LevelInfo { _levelName = "Ocean" }.LocalizedName);
     }

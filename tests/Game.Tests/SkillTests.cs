@@ -93,9 +93,11 @@ public class SkillTests : Scene
     [Fact]
     public void DescriptionsShowEachFormAndLevelFiveSpendsNoMore()
     {
-        SkillUIBehaviour ui = Screen(10, "SkillLaserStun", "SkillGainTowerGold");
+        SkillUIBehaviour ui = Screen(15, "SkillLaserStun", "SkillGainTowerGold", "SkillOilMax");
         Item("SkillGainTowerGold").Select();
         Assert.Equal("Gold from your towers grows by <color=yellow>2</color>%", ui.SkillDescription.text);
+        for (int i = 0; i < 5; i++) ui.IncreseSelectedSkill();
+        Assert.Equal("Gold from your towers grows by <color=yellow>10</color>%", ui.SkillDescription.text);
         Item("SkillLaserStun").Select();
         Assert.False(Item("SkillGainTowerGold").Selected.gameObject.activeSelf);
         for (int i = 0; i < 3; i++) ui.IncreseSelectedSkill();
@@ -108,10 +110,10 @@ public class SkillTests : Scene
         Assert.Equal(5, Green("SkillLaserStun"));
         Assert.False(ui.IncreseButton.interactable);
         _points.SkillPoints = 0;
-        Item("SkillGainTowerGold").Select();
+        Item("SkillOilMax").Select();
         Assert.False(ui.IncreseButton.interactable);
         ui.IncreseSelectedSkill();
-        Assert.Null(SkillSystem.Skill("SkillGainTowerGold"));
+        Assert.Null(SkillSystem.Skill("SkillOilMax"));
     }
 
     [Fact]
@@ -128,7 +130,8 @@ public class SkillTests : Scene
         Input.PressKey(KeyCode.Escape);
         Step();
         Assert.False(dialog.gameObject.activeSelf);
-        UISkillPointsGet.Show();
+        Add<SkillUIBehaviour>("Screen").OpenGetSkillPoints();
+        Assert.True(dialog.gameObject.activeSelf);
         dialog.OnButtonCancel();
         Assert.False(dialog.gameObject.activeSelf);
         dialog.OnButtonOk();
