@@ -236,7 +236,7 @@ public class PhpVersionTest:MonoBehaviour
 		
 		LeadsFromServer[] lfs = JsonReader.Deserialize<LeadsFromServer[]>(response);
 		
-		for (int i = 0; i < lfs.Length-1; ++i)
+		for (int i = 0; i < lfs.Length; ++i)
 		{
 			Kostyl.leads_from_json[i]=lfs[i];
 		}

@@ -40,10 +40,6 @@ public class BackendTests : Scene
             && (int)p["gold"] == 25 && (int)p["item_rkit"] == 3 && (int)p["premium"] == 1);
         Assert.Contains("Ace", php.FindResponce);
 
-        php.uid = "vk2";
-        php.SetConsumables(0);
-        php.uid = "vk1";
-        StepUntil(() => Server.Profile("vk2") != null);
         php.GetLeads();
         StepUntil(() => Logged("Leader: Ace"));
         php.SetBan(1);
