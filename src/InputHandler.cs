@@ -20,4 +20,17 @@ public class InputHandler : MonoBehaviour
     {
         get { return Input.GetAxis("Vertical"); }
     }
+
+    public bool FirePrimary
+    {
+        get { return Input.GetButton("Fire1"); }
+    }
+
+    /// <summary>
+    /// Afterburner: 1 while its button is held, else 0.
+    /// </summary>
+    public float Forsage
+    {
+        get { return Input.GetButton("Fire3") ? 1f : 0f; }
+    }
 }

@@ -55,6 +55,19 @@ public class VehShip : MonoBehaviour
     private bool _landingTimeBlock = true;
     private float _landingBlockEnd;
 
+    /// <summary>
+    /// Binds the ship before its Start and takes its special weapon's delay and charges.
+    /// </summary>
+    void Awake()
+    {
+        if (_ship != null)
+        {
+            _ship.SetVehicle(this);
+            _shipAbilityDelay = _ship._shipAbilityDelayMax;
+            _shipAbilityCnt = _ship._shipAbilityUseCnt;
+        }
+    }
+
     void Start()
     {
         _input = FindObjectOfType<InputHandler>();
@@ -65,6 +78,9 @@ public class VehShip : MonoBehaviour
         if (_isGlobalPlayer && _input != null)
         {
             Throttle(_input.Throttle);
+            Steer(_input.Aiming);
+            _controlFirePrimary = _input.FirePrimary;
+            _forsageSpeed = _input.Forsage;
         }
 
         if (_landingBlock && _landingTimeBlock && Time.time >= _landingBlockEnd)
@@ -94,6 +110,21 @@ public class VehShip : MonoBehaviour
         _forwardSpeed = Mathf.Clamp01(_forwardSpeed + throttle * Time.deltaTime);
     }
 
+    /// <summary>
+    /// Steering from -1 to 1 on each axis turns the vehicle, at most its ship's prop_orientSMax
+    /// degrees a second.
+    /// </summary>
+    private void Steer(Vector2 steering)
+    {
+        _controlOrientX = Mathf.Clamp(steering.x, -1f, 1f);
+        _controlOrientY = Mathf.Clamp(steering.y, -1f, 1f);
+        if (_ship != null)
+        {
+            float turn = _ship.prop_orientSMax * Time.deltaTime;
+            transform.Rotate(-_controlOrientY * turn, _controlOrientX * turn, 0f);
+        }
+    }
+
     private void TakeOff()
     {
         _landingProcess = false;
@@ -113,8 +144,15 @@ public class VehShip : MonoBehaviour
         _landingBlock = false;
     }
 
+    /// <summary>
+    /// A vehicle with a ship flies at the ship's maximum speeds.
+    /// </summary>
     public float GetSpeed()
     {
+        if (_ship != null)
+        {
+            return _forwardSpeed * _ship.prop_forwardMax + _forsageSpeed * _ship.prop_forsageMax;
+        }
         return _forwardSpeed * _forwardSpeedMax + _forsageSpeed * _forsageSpeedMax;
     }
 

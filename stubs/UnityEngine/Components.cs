@@ -9,7 +9,7 @@ namespace UnityEngine
         Material[] _materials;
         public Material[] sharedMaterials = new Material[0];
 
-        /// <summary>The renderer's own copies of its shared materials, made on first use.</summary>
+        /// <summary>The renderer's own copies of its shared materials, made on first use; an empty slot stays empty.</summary>
         public Material[] materials
         {
             get
@@ -17,7 +17,7 @@ namespace UnityEngine
                 if (_materials == null)
                 {
                     _materials = new Material[sharedMaterials.Length];
-                    for (int i = 0; i < sharedMaterials.Length; i++) _materials[i] = new Material(sharedMaterials[i]);
+                    for (int i = 0; i < sharedMaterials.Length; i++) _materials[i] = sharedMaterials[i] == null ? null : new Material(sharedMaterials[i]);
                 }
                 return _materials;
             }

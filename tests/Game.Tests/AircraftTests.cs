@@ -9,32 +9,34 @@ public class AircraftTests : Scene
 
     static int Played(AudioClip clip) { return Object.FindObjectsOfType<AudioSource>().Count(s => s.clip == clip && s.isPlaying); }
 
-    /// <summary>A ship of the vehicle, set up before its Start as a scene would: its object stays inactive until activated.</summary>
-    static Ship MakeShip(VehShip vehicle)
+    /// <summary>A craft as a scene holds it: a vehicle whose _ship is its Ship child (animator, fuel), inactive until the test has set it up.</summary>
+    static VehShip Craft(string name)
     {
-        GameObject go = new GameObject("Ship");
+        GameObject go = new GameObject(name);
         go.SetActive(false);
-        Ship ship = go.AddComponent<Ship>();
-        go.AddComponent<Animator>();
-        ship.ShipRoot = ship.AnimationRoot = go;
-        ship.Fuel = go.AddComponent<AircraftFuelBehaviour>();
-        ship.SetVehicle(vehicle);
-        return ship;
+        VehShip vehicle = go.AddComponent<VehShip>();
+        Ship ship = vehicle._ship = Add<Ship>("Ship", go);
+        ship.gameObject.AddComponent<Animator>();
+        ship.ShipRoot = ship.AnimationRoot = ship.gameObject;
+        ship.Fuel = ship.gameObject.AddComponent<AircraftFuelBehaviour>();
+        return vehicle;
     }
 
     [Fact]
     public void ShipGunSpecialWeaponAndGearFollowTheVehicle()
     {
         Add<BB_AudioSys>();
-        VehShip v = Add<VehShip>("Vehicle");
+        Add<InputHandler>();
+        VehShip v = Craft("Vehicle");
         v._isGlobalPlayer = true;
-        v._shipAbilityCnt = 1;
+        Ship ship = v._ship;
+        ship._shipAbilityUseCnt = 4;
+        ship._shipAbilityDelayMax = 3;
         for (int i = 0; i < 2; i++)
         {
             v.PrimaryWeapons.Add(Add<VehicleWeapon>("Gun", v.gameObject));
             v.PrimaryWeapons[i].WeaponMesh = new GameObject("Mesh");
         }
-        Ship ship = MakeShip(v);
         ShipMainGun gun = ship.MainGun = Add<ShipMainGun>("MainGun", ship.gameObject);
         gun.AnimController = gun.gameObject.AddComponent<Animator>();
         gun.FirePoints = new List<Transform> { Add<Transform>("Fire", ship.gameObject), Add<Transform>("Fire", ship.gameObject) };
@@ -47,29 +49,38 @@ public class AircraftTests : Scene
         gear.ChassingRendersList = new List<MeshRenderer> { Add<MeshRenderer>("Wheel", ship.gameObject) };
         gear.ChassingUpAudio = Clip();
         gear.ChassingDownAudio = Clip();
-        ship.gameObject.SetActive(true);
+        v.gameObject.SetActive(true);
         Step();
         Assert.Equal(gun.FirePoints, v.PrimaryWeapons.Select(w => w.FirePosition));
         Assert.All(v.PrimaryWeapons, w => Assert.False(w.WeaponMesh.activeSelf));
         Assert.True(ship.Fuel._fuel < 100f);
 
-        v._controlFirePrimary = true;
+        Input.SetButton("Fire1", true);
         Step(2);
         Assert.True(gun.AnimController.Bools[ShipMainGun.FIRE_ANIM_NAME]);
         Assert.Equal((1, 0), (Played(gun.UpAudio), Played(gun.DownAudio)));
-        v._controlFirePrimary = false;
+        Input.SetButton("Fire1", false);
         Step();
         Assert.Equal((1, 1), (Played(gun.UpAudio), Played(gun.DownAudio)));
 
+        Input.SetAxis("Mouse X", 0.5f);
+        Input.SetButton("Fire3", true);
+        Step(10);
+        Assert.Equal(10f, v.transform.eulerAngles.y, 2);
+        Assert.Equal(0.5f, ship.GetComponent<Animator>().Floats["OrientX"]);
+        Assert.Equal(40f, v.GetSpeed());
+        Input.SetAxis("Mouse X", 0);
+        Input.SetButton("Fire3", false);
+
         GameObject[] missiles = special.SpecialWeaponFireParts.ToArray();
         ship.OnSpecialWeaponFired();
-        Step(8);
+        Step(26);
         Assert.False(missiles[0].activeSelf);
         Step(2);
         Assert.True(missiles[0].activeSelf);
         v._shipAbilityCnt = 0;
         ship.OnSpecialWeaponFired();
-        Step(12);
+        Step(30);
         Assert.False(missiles[1].activeSelf);
         ship.OnVehicleRespawn();
         Assert.All(missiles, m => Assert.True(m.activeSelf));
@@ -95,12 +106,12 @@ public class AircraftTests : Scene
         BB_NationBehaviour nations = Add<BB_NationBehaviour>();
         nations.Nations.Add(new Nation { Type = NationType.RUSSIAN });
         nations.Nations.Add(new Nation { Type = NationType.JAPAN });
-        VehShip v = Add<VehShip>("Bot");
+        VehShip v = Craft("Bot");
+        Ship ship = v._ship;
         v._forwardSpeed = 1;
         v._forsageSpeed = 0.5f;
         v._controlOrientX = 0.3f;
         v._controlOrientY = -0.2f;
-        Ship ship = MakeShip(v);
         ship._shipNation = NationType.JAPAN;
         ship.RotableEngines = new GameObject("Engines");
         BB_Modifications mods = ship.gameObject.AddComponent<BB_Modifications>();
@@ -116,7 +127,7 @@ public class AircraftTests : Scene
         model.DamagedParts.Add(new GameObject("Smoke"));
         model.Wreck = new GameObject("Wreck");
         model.Wreck.SetActive(false);
-        ship.gameObject.SetActive(true);
+        v.gameObject.SetActive(true);
         Step(3);
         Assert.Same(nations.Nations[1], ship.GetShipNation());
         Assert.Equal(100f, ship.Fuel._fuel);
@@ -128,6 +139,7 @@ public class AircraftTests : Scene
         Assert.Equal(350f, ship.prop_hpMax);
         ship.UseUpgradeLevel(2);
         Assert.Equal((500f, 2f, 60f, 30f), (ship.prop_hpMax, ship.prop_hpRegen, ship.prop_forsageMax, ship.prop_orientSMax));
+        Assert.Equal(20f + 0.5f * 60f, v.GetSpeed());
 
         ship.UsePushPoint();
         Transform[] effects = ship.GetComponentsInChildren<Transform>().Where(t => t.name == "Push(Clone)").ToArray();
@@ -151,10 +163,11 @@ public class AircraftTests : Scene
         MeshRenderer hull = craft.AddComponent<MeshRenderer>();
         hull.sharedMaterials = new[] { new Material(camo), new Material(new Shader { name = "Plain" }) };
         MeshRenderer wing = Add<MeshRenderer>("Wing", craft);
-        wing.sharedMaterials = new[] { new Material(camo) };
+        wing.sharedMaterials = new[] { new Material(camo), null };
         Texture2D texture = new Texture2D(2, 2);
         craft.AddComponent<ShipCamo>().Camouflage = new Camouflage { Texture = texture };
-        Assert.Equal(new Texture[] { texture, null, texture }, hull.materials.Concat(wing.materials).Select(m => m.GetTexture("_CamoTex")));
+        Assert.Equal(new Texture[] { texture, null, texture }, hull.materials.Concat(wing.materials.Take(1)).Select(m => m.GetTexture("_CamoTex")));
+        Assert.Null(wing.materials[1]);
         Assert.Null(hull.sharedMaterials[0].GetTexture("_CamoTex"));
     }
 
