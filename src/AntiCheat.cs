@@ -106,6 +106,7 @@ public class AntiCheat : MonoBehaviour {
 
     void OnCheatDetection()
     {
+        CheatDetected = true;
     }
     void OnSpeedHackDetected()
     {

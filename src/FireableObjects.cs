@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Something that can be shot: it loses health to damage and its object is destroyed at none left,
-/// unless it is invincible.
+/// unless it is invincible. A vehicle at none left is dead and stays.
 /// </summary>
 public class FireableObjects : MonoBehaviour
 {
@@ -19,6 +19,12 @@ public class FireableObjects : MonoBehaviour
         _health -= damage;
         if (_health <= 0f)
         {
+            VehShip vehicle = GetComponent<VehShip>();
+            if (vehicle != null)
+            {
+                vehicle._isDead = true;
+                return;
+            }
             Destroy(gameObject);
         }
     }

@@ -490,10 +490,10 @@ public static void DrawLine(Camera cam, Vector3 pointA, Vector3 pointB, Color co
 {
 	Vector2 a = Vector2.zero;
 	a.x = cam.WorldToScreenPoint(pointA).x;
-	a.y = cam.WorldToScreenPoint(pointA).y;
+	a.y = Screen.height - cam.WorldToScreenPoint(pointA).y;
 	Vector2 b = Vector2.zero;
 	b.x = cam.WorldToScreenPoint(pointB).x;
-	b.y = cam.WorldToScreenPoint(pointB).y;
+	b.y = Screen.height - cam.WorldToScreenPoint(pointB).y;
 	DrawLine(a, b, color, width);
 }
 

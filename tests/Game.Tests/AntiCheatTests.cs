@@ -1,4 +1,6 @@
+using System.Reflection;
 using CodeStage.AntiCheat.Detectors;
+using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
@@ -26,17 +28,31 @@ public class AntiCheatTests : Scene
     }
 
     [Fact]
-    public void AFlagOutlivesARestartAndSkipsTheChecks()
+    public void ADetectedCheatIsSavedAndTheNextStartSkipsTheChecks()
     {
-        AntiCheat.CheatDetected = true;
-        AntiCheat._cheatDetected = false;
+        Player(true, true);
         AntiCheat first = Add<AntiCheat>();
-        Assert.True(AntiCheat.CheatDetected);
+        Step();
+        // A cheat tool changes the experience in memory; its next read trips the detector.
+        Currency experience = Object.FindObjectOfType<CurrencyBehaviour>().GetCurency(CurrencyType.EXPIRIENCE);
+        object value = experience.Value;
+        FieldInfo hidden = typeof(ObscuredInt).GetField("_hidden", BindingFlags.NonPublic | BindingFlags.Instance);
+        hidden.SetValue(value, (int)hidden.GetValue(value) + 1);
+        experience.Value = (ObscuredInt)value;
+        Assert.NotEqual(350, (int)experience.Value);
+        Assert.True(ObscuredPrefs.GetBool("b63", false));
         AntiCheat second = Add<AntiCheat>();
         Step();
         Assert.True(second == null);
-        Assert.True(first != null);
-        Assert.False(Logged("Exception"));
+
+        // The next start: the flag comes back from the prefs, and the checks and detectors are skipped.
+        AntiCheat._cheatDetected = false;
+        Object.Destroy(first.gameObject);
+        Object.Destroy(Object.FindObjectOfType<SpeedHackDetector>().gameObject);
+        Step();
+        Add<AntiCheat>();
+        Step();
+        Assert.True(AntiCheat.CheatDetected);
         Assert.Null(Object.FindObjectOfType<SpeedHackDetector>());
     }
 

@@ -132,6 +132,9 @@ public class BattleTests : Scene
         _hud.DrawElipse(100, 100, 50);
         Assert.Equal(22, GUI.Drawn.Count);
         Assert.All(GUI.Drawn.Skip(1), d => Assert.InRange(Vector2.Distance(new Vector2(d.Position.x, d.Position.y), new Vector2(100, 100)), 49f, 51f));
+        Vector3 above = new Vector3(0, 10, 100);
+        Hud.DrawLine(Camera.main, above, new Vector3(0, 0, 100), Color.green, 2);
+        Assert.Equal((int)(Screen.height - Camera.main.WorldToScreenPoint(above).y), GUI.Drawn.Last().Position.y);
     }
 
     [Fact]

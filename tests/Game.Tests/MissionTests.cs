@@ -228,8 +228,9 @@ public class MissionTests : Scene
     {
         World();
         Object.FindObjectOfType<bBPhotonGame>()._roundType = round;
-        _player._isDead = dead;
+        if (dead) _player.GetComponent<FireableObjects>().ApplyDamage(150);
         Step();
+        Assert.True(_player != null);
         Object.FindObjectOfType<LeaveBattleBehaviour>().LeaveGame();
         Step(3);
         Assert.Equal((win, !win), (_hud._winEffect.activeSelf, _hud._loseEffect.activeSelf));
