@@ -495,15 +495,15 @@ public class PhpVersionTest:MonoBehaviour
             Debug.Log("set_nick: " + response);
         }
 		
-		profile_isRegistred = true;
-		BB_PlayerInfo.instance._needToresetProfile = true;
-		
 		if(response == "incorrect hash")
 		{
 			DebugResponse(response, request_name, real_rdn);
 			Debug.Log("OnSetNick");
 			return;
 		}
+		
+		profile_isRegistred = true;
+		BB_PlayerInfo.instance._needToresetProfile = true;
 		
 		if (BB_Customizer.instance!=null) {
 			BB_Customizer.instance.SendMessage("OnNameChanged");
@@ -716,7 +716,7 @@ public class PhpVersionTest:MonoBehaviour
 			
 			if(request_name == "leads50.php" )
 			{
-				GetLeads();
+				Invoke("GetLeads", 5f);
 			}
         }
 		

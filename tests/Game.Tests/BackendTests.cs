@@ -78,7 +78,7 @@ public class BackendTests : Scene
     }
 
     [Fact]
-    public void AServerThatIsDownShowsTheErrorWindowAndLeadersAreAskedAgain()
+    public void AServerThatIsDownShowsTheErrorWindowAndLeadersAreAskedAgainLater()
     {
         PhpVersionTest php = StartBackend();
         MainMenuHud hud = Add<MainMenuHud>();
@@ -87,6 +87,7 @@ public class BackendTests : Scene
         Server.Dispose();
         php.GetLeads();
         StepUntil(() => Debug.Lines.FindAll(l => l == "Failed: leads50.php").Count >= 2 && Logged("Failed: getprofile4.php"));
+        Assert.True(Time.time > 5f);
         Assert.True(hud._errorWindow.activeSelf);
         Assert.False(php.profile_loaded);
     }
