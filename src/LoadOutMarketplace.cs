@@ -187,8 +187,11 @@ public class LoadOutMarketplace : MonoBehaviour
 
         RecalculateGrid();
 
-        // Throws when the store is empty, because StoryItems[0] does not exist.
-        SetSelected(StoryItems[0]);
+        // An empty store has nothing to select yet.
+        if (StoryItems.Count > 0)
+        {
+            SetSelected(StoryItems[0]);
+        }
     }
 
     /// <summary>

@@ -38,9 +38,7 @@ public class MainMenuUIGetGoldFromAdsPanel : MonoBehaviour
             return;
         }
 
-        StandartAds();
-
-        if (_useTimer)
+        if (StandartAds() && _useTimer)
         {
             StartTimer();
         }
@@ -53,9 +51,7 @@ public class MainMenuUIGetGoldFromAdsPanel : MonoBehaviour
             return;
         }
 
-        StandartAds(action);
-
-        if (_useTimer)
+        if (StandartAds(action) && _useTimer)
         {
             StartTimer();
         }
@@ -64,6 +60,11 @@ public class MainMenuUIGetGoldFromAdsPanel : MonoBehaviour
 
     public void OnAdsCompleted(ShowResult result)
     {
+        if (result != ShowResult.Finished)
+        {
+            return;
+        }
+
         _messageBox.ShowMessageBox(
                    I2.Loc.ScriptLocalization.Get("REWARD"),
                    I2.Loc.ScriptLocalization.Get("You got") + " <color=orange><size=40>" + _goldFromAds.ToString() + "</size></color> " + I2.Loc.ScriptLocalization.Get("gold coins. Thank you!"),
@@ -73,12 +74,12 @@ public class MainMenuUIGetGoldFromAdsPanel : MonoBehaviour
     }
 
 
-    private void StandartAds(System.Action<ShowResult> action = null)
+    private bool StandartAds(System.Action<ShowResult> action = null)
     {
         AdsMediationBehaviour ads = FindObjectOfType<AdsMediationBehaviour>();
         if (_currencyBehaviour == null || ads == null)
         {
-            return;
+            return false;
         }
 
         if (!ads.ShowAds(AdType.REWARDED, (action != null) ? action : OnAdsCompleted))
@@ -91,7 +92,7 @@ public class MainMenuUIGetGoldFromAdsPanel : MonoBehaviour
                 null,
                 null,
                 true);
-                return;
+                return false;
 #endif
             if (!Utilities.IsinternetEnabled())
             {
@@ -107,7 +108,9 @@ public class MainMenuUIGetGoldFromAdsPanel : MonoBehaviour
                 I2.Loc.ScriptLocalization.Get("Please try this feature later"),
                 MainMenuUiMessageBoxType.Message);
             }
+            return false;
         }
+        return true;
     }
 
     private void SendAnalytics()

@@ -232,7 +232,7 @@ public class MenuPanelTests : Scene
     }
 
     [Fact]
-    public void NoAdReadyWarnsAndAnOwnCallbackTakesTheResult()
+    public void NoAdReadyWarnsASkippedAdPaysNothingAndAnOwnCallbackTakesTheResult()
     {
         MainMenuUiMessageBox box;
         CurrencyBehaviour currency;
@@ -250,6 +250,10 @@ public class MenuPanelTests : Scene
         Assert.Empty(Analytics.Events);
 
         AdService.Ready = true;
+        AdService.Result = ShowResult.Skipped;
+        panel.GetGold();
+        Assert.Equal(0, (int)currency.GetCurency(CurrencyType.HARD).Value);
+        AdService.Result = ShowResult.Finished;
         ShowResult result = ShowResult.Failed;
         panel.GetGoldWithCallback(r => result = r);
         Assert.Equal(ShowResult.Finished, result);

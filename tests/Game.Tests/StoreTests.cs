@@ -25,7 +25,7 @@ public class StoreTests : Scene
         return go;
     }
 
-    /// <summary>The store panel as the scene holds it: enabled while still empty, so its first selection fails.</summary>
+    /// <summary>The store panel as the scene holds it: enabled while still empty, with nothing to select yet.</summary>
     static LoadOutMarketplace Market()
     {
         GameObject panel = new GameObject("Market");
@@ -53,6 +53,7 @@ public class StoreTests : Scene
         market.StoryItems = new List<GameObject>();
         panel.SetActive(true);
         Step();
+        Assert.DoesNotContain(Debug.Lines, l => l.StartsWith("Exception"));
         return market;
     }
 
