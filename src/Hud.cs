@@ -146,8 +146,8 @@ public class Hud : MonoBehaviour
 
                             if (tVeh != null)
                             {
-                                // The owner's "team" custom property decides friend or foe; the
-                                // cast throws if the key is missing or not an int.
+                                // The owner's "team" custom property decides friend or foe; while it
+                                // is not set the target stays an enemy.
                                 PhotonPlayer ofline = PhotonPlayer.Find(phView.ownerId);                                
 
                                 if (ofline != null)
@@ -156,7 +156,7 @@ public class Hud : MonoBehaviour
                                     {
                                         if (Vehicle.Pilot != null)
                                         {
-                                            if ((ofline != null) && ((int)ofline.customProperties["team"] == Vehicle.Pilot.Plyer_GetTeam()))
+                                            if ((ofline != null) && ((ofline.customProperties["team"] as int?) == Vehicle.Pilot.Plyer_GetTeam()))
                                             {
                                                 isEnemy = false;
                                             }
@@ -167,7 +167,7 @@ public class Hud : MonoBehaviour
                                 {
                                     // With no owner found through Photon, teams are compared
                                     // through the pilots directly.
-                                    if (tVeh.Pilot.Plyer_GetTeam() == Vehicle.Pilot.Plyer_GetTeam())
+                                    if (tVeh.Pilot != null && Vehicle.Pilot != null && tVeh.Pilot.Plyer_GetTeam() == Vehicle.Pilot.Plyer_GetTeam())
                                     {
                                         isEnemy = false;
                                     }
@@ -219,32 +219,29 @@ public class Hud : MonoBehaviour
                             }
                         }
 
+                        if (isEnemy && lockedPC > 0 && !locked)
+                        {
+                            this.SetColor(1f, 0f, 0f,1f, true);
+                            // Offset of the target from screen centre, used to slide the lock
+                            // cursor in.
+                            Vector2 cEVectro = new Vector2(w2sPoint.x - Screen.width / 2f, w2sPoint.y - Screen.height / 2f);
+                            // Cursor sits at target plus offset times (1 - lockedPC): at 0 it
+                            // is twice as far from centre as the target, at 1 it is on the
+                            // target. E.g. target 100 px right of centre with lockedPC 0.25
+                            // draws the cursor 175 px right.
+                            BB_GUI.instance.DrawElement(mouseElement, (int)(w2sPoint.x + cEVectro.x * (1f - lockedPC)), (int)(w2sPoint.y + cEVectro.y * (1f - lockedPC)), 1f);
+                        }
                         if (isEnemy)
                         {
-                            if (lockedPC > 0 && !locked)
-                            {
-                                this.SetColor(1f, 0f, 0f,1f, true);
-                                // Offset of the target from screen centre, used to slide the lock
-                                // cursor in.
-                                Vector2 cEVectro = new Vector2(w2sPoint.x - Screen.width / 2f, w2sPoint.y - Screen.height / 2f);
-                                // Cursor sits at target plus offset times (1 - lockedPC): at 0 it
-                                // is twice as far from centre as the target, at 1 it is on the
-                                // target. E.g. target 100 px right of centre with lockedPC 0.25
-                                // draws the cursor 175 px right.
-                                BB_GUI.instance.DrawElement(mouseElement, (int)(w2sPoint.x + cEVectro.x * (1f - lockedPC)), (int)(w2sPoint.y + cEVectro.y * (1f - lockedPC)), 1f);
-                            }
-                            if (isEnemy)
-                            {
-                                // Higher highlight moves the tint from red toward white.
-                                this.SetColor(1, targetHL, targetHL,1f, true);
-                            }
-                            else
-                            {
-                                this.SetColor(0, 1, 0, 1f, true);
-                            }
-                            // Full lock swaps the secondary marker for the current-target marker.
-                            BB_GUI.instance.DrawElement(!locked ? secTargetElement : curTargetElement, (int)w2sPoint.x, (int)w2sPoint.y, 1f);
+                            // Higher highlight moves the tint from red toward white.
+                            this.SetColor(1, targetHL, targetHL,1f, true);
                         }
+                        else
+                        {
+                            this.SetColor(0, 1, 0, 1f, true);
+                        }
+                        // Full lock swaps the secondary marker for the current-target marker.
+                        BB_GUI.instance.DrawElement(!locked ? secTargetElement : curTargetElement, (int)w2sPoint.x, (int)w2sPoint.y, 1f);
                     }
                 }
             }

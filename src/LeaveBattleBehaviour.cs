@@ -24,13 +24,13 @@ public class LeaveBattleBehaviour : MonoBehaviour {
 
         GameMode gameMode = GameMode.instance;
 
-        if (gameMode != null)
+        if (gameMode != null && gameMode.GlobalPlayer != null)
         {
             _playerVehicle = gameMode.GlobalPlayer.GetComponent<VehShip>();
         }
 
-        // Throws if GameMode is missing, since _playerVehicle stays null.
-        bool isDead = _playerVehicle.Vehicle_GetDeathStatus();
+        // With no player vehicle in the battle, nobody has died.
+        bool isDead = _playerVehicle != null && _playerVehicle.Vehicle_GetDeathStatus();
 
         RoundType round = Utilities.GetRounType();
 

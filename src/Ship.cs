@@ -256,8 +256,7 @@ public class Ship : MonoBehaviour
 
     private void InitialAnimControl()
     {
-        // The Animator is checked on ShipRoot but fetched from AnimationRoot.
-        if (ShipRoot.GetComponent<Animator>() != null && AnimationRoot != null)
+        if (AnimationRoot != null)
         {
             shipAnimControl = AnimationRoot.GetComponent<Animator>();
         }

@@ -9,15 +9,14 @@ public class AircraftTests : Scene
 
     static int Played(AudioClip clip) { return Object.FindObjectsOfType<AudioSource>().Count(s => s.clip == clip && s.isPlaying); }
 
-    /// <summary>A craft as a scene holds it: a vehicle whose _ship is its Ship child (animator, fuel), inactive until the test has set it up.</summary>
+    /// <summary>A craft as a scene holds it: a vehicle whose _ship is its Ship child (fuel, the animator on its model, no ShipRoot), inactive until the test has set it up.</summary>
     static VehShip Craft(string name)
     {
         GameObject go = new GameObject(name);
         go.SetActive(false);
         VehShip vehicle = go.AddComponent<VehShip>();
         Ship ship = vehicle._ship = Add<Ship>("Ship", go);
-        ship.gameObject.AddComponent<Animator>();
-        ship.ShipRoot = ship.AnimationRoot = ship.gameObject;
+        ship.AnimationRoot = Add<Animator>("Model", ship.gameObject).gameObject;
         ship.Fuel = ship.gameObject.AddComponent<AircraftFuelBehaviour>();
         return vehicle;
     }
@@ -67,7 +66,7 @@ public class AircraftTests : Scene
         Input.SetButton("Fire3", true);
         Step(10);
         Assert.Equal(10f, v.transform.eulerAngles.y, 2);
-        Assert.Equal(0.5f, ship.GetComponent<Animator>().Floats["OrientX"]);
+        Assert.Equal(0.5f, ship.AnimationRoot.GetComponent<Animator>().Floats["OrientX"]);
         Assert.Equal(40f, v.GetSpeed());
         Input.SetAxis("Mouse X", 0);
         Input.SetButton("Fire3", false);
@@ -132,7 +131,7 @@ public class AircraftTests : Scene
         Assert.Same(nations.Nations[1], ship.GetShipNation());
         Assert.Equal(100f, ship.Fuel._fuel);
         Assert.InRange(Quaternion.Angle(Quaternion.Euler(-45, 0, 0), ship.RotableEngines.transform.localRotation), 0f, 0.1f);
-        Animator anim = ship.GetComponent<Animator>();
+        Animator anim = ship.AnimationRoot.GetComponent<Animator>();
         Assert.Equal((1f, 0.3f, -0.2f), (anim.Floats["Speed"], anim.Floats["OrientX"], anim.Floats["OrientY"]));
 
         ship.UseUpgradeLevel(0);

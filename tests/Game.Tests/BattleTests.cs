@@ -36,19 +36,22 @@ public class BattleTests : Scene
     }
 
     [Fact]
-    public void HudMarksEnemiesByTeamLockAndPlace()
+    public void HudMarksFoesAndAlliesByTeamLockAndPlace()
     {
         Battle();
         new PhotonPlayer(1).customProperties["team"] = 1;
         new PhotonPlayer(2).customProperties["team"] = 2;
         new PhotonPlayer(3).customProperties["team"] = 1;
-        // Pilot team, view owner, place: enemies by owner, allies by owner, then by pilot with no owner.
+        new PhotonPlayer(4);
+        // Pilot team, view owner, place: enemies by owner, allies by owner, then by pilot with no owner; no team yet or no pilot is a foe.
         AddVehicle("Enemy", 1, 2, new Vector3(0, 0, 100));
         VehShip locked = AddVehicle("Locked", 1, 2, new Vector3(20, 0, 100));
         VehShip locking = AddVehicle("Locking", 1, 2, new Vector3(-20, 0, 100));
         AddVehicle("Ally", 2, 3, new Vector3(0, 10, 100));
         AddVehicle("AllyByPilot", 1, 9, new Vector3(0, -10, 100));
         AddVehicle("FoeByPilot", 2, 9, new Vector3(30, 0, 100));
+        AddVehicle("NoTeam", 1, 4, new Vector3(40, 0, 100));
+        AddVehicle("NoPilot", 1, 9, new Vector3(-40, 0, 100)).Pilot = null;
         AddVehicle("Hidden", 2, 2, new Vector3(-30, 0, 100))._canDrawHud = false;
         AddVehicle("Behind", 2, 2, new Vector3(0, 0, -100));
         Add<Targetable>("Plain").transform.position = new Vector3(0, 20, 100);
@@ -58,7 +61,8 @@ public class BattleTests : Scene
         _player.VehicleTargets.Add(new VehicelTargetibles { Target = locked.GetComponent<Targetable>(), LockProcent = 1 });
         _player.VehicleTargets.Add(new VehicelTargetibles { Target = locking.GetComponent<Targetable>(), LockProcent = 0.5f });
         Step();
-        Assert.Equal(new[] { "Enemy", "Locking", "FoeByPilot", "Plain" }.Select(n => OnScreen(GameObject.Find(n).transform.position)), Drawn(_hud.secTargetElement));
+        Assert.Equal(new[] { "Enemy", "Locking", "Ally", "AllyByPilot", "FoeByPilot", "NoTeam", "NoPilot", "Plain", "Friend" }.Select(n => OnScreen(GameObject.Find(n).transform.position)), Drawn(_hud.secTargetElement));
+        Assert.Equal(new[] { "Ally", "AllyByPilot", "Friend" }.Select(n => OnScreen(GameObject.Find(n).transform.position)), GUI.Drawn.Where(d => d.Color == Color.green).Select(d => d.Position.center));
         Assert.Equal(new[] { OnScreen(locked.transform.position) }, Drawn(_hud.curTargetElement));
         Vector2 at = OnScreen(locking.transform.position), centre = new Vector2(512, 384);
         Assert.InRange(Vector2.Distance(at + (at - centre) * 0.5f, Drawn(_hud.mouseElement).Single()), 0f, 1.5f);

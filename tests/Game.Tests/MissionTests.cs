@@ -240,6 +240,17 @@ public class MissionTests : Scene
         Assert.Equal(new[] { "MainMenu" }, Application.LoadedLevels);
     }
 
+    [Fact]
+    public void LeavingWithNoPlayerStillEndsTheGame()
+    {
+        World();
+        GameMode.instance.GlobalPlayer = null;
+        Object.FindObjectOfType<LeaveBattleBehaviour>().LeaveGame();
+        Step(35);
+        Assert.True(_hud._winEffect.activeSelf);
+        Assert.Equal(new[] { "MainMenu" }, Application.LoadedLevels);
+    }
+
     static T Objective<T>(string name, GameObject actor) where T : BB_MissionObjectiveBase
     {
         T objective = Add<T>(name);
