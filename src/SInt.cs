@@ -66,9 +66,7 @@ public class SInt : System.IComparable<SInt>
     /// <returns>1 for greaten, -1 for smaller.</returns>
     public int CompareTo(SInt other)
     {
-        // The subtraction can overflow for values far apart (e.g. int.MaxValue minus -1), flipping
-        // the sign before the clamp.
-        return Mathf.Clamp(this.Value - other.Value, -1, 1);
+        return this.Value.CompareTo(other.Value);
     }
 
     public override string ToString()
